@@ -1,0 +1,20 @@
+using System;
+using Cirrious.CrossCore.Platform;
+
+namespace CelebGame.Droid
+{
+    public class DebugTrace : IMvxTrace
+    {
+        public void Trace(MvxTraceLevel level, string tag, Func<string> message)
+        {
+        }
+
+        public void Trace(MvxTraceLevel level, string tag, string message)
+        {
+        }
+
+        public void Trace(MvxTraceLevel level, string tag, string message, params object[] args)
+        {
+        }
+    }
+}
