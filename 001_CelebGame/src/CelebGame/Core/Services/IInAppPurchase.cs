@@ -1,0 +1,7 @@
+namespace CelebGame.Core.Services
+{
+    public interface IInAppPurchase
+    {
+        string ProductId { get; set; }
+    }
+}

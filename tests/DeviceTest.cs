@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android;
+using Cirrious.MvvmCross.Droid.Views;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CelebGame.Tests
+{
+    // Each test starts the app as the host does, from its main launcher, on a device with a new data folder.
+    public abstract class DeviceTest
+    {
+        protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "celebgame-tests", Guid.NewGuid().ToString());
+
+        protected void Launch()
+        {
+            Device.Out = TextWriter.Null;
+            Device.Launch("CelebGame.Droid", DataDir);
+        }
+
+        protected static T ViewModel<T>() => (T)((MvxActivity)Device.Top).ViewModel;
+        protected static int LogCount(string text) => Device.Log.Count(l => l.Contains(text));
+    }
+}
