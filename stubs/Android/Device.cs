@@ -232,25 +232,19 @@ namespace Android
             return (Top.FindViewById<View>(id) ?? throw new ArgumentException("no view " + idName + " on " + Top.GetType().Name)) as T;
         }
 
-        public static void Tap(string idName)
+        // Touches and keys reach the activity only while no dialog is in front of it.
+        static void touch(Action action)
         {
-            Run(() => Find<View>(idName).PerformClick());
+            if (Dialog != null) throw new InvalidOperationException("a dialog is in front: answer it first");
+            Run(action);
         }
 
-        public static void SetProgress(string idName, int progress)
-        {
-            Run(() => Find<SeekBar>(idName).SetProgressByUser(progress));
-        }
+        public static void Tap(string idName) => touch(() => Find<View>(idName).PerformClick());
+        public static void SetProgress(string idName, int progress) => touch(() => Find<SeekBar>(idName).SetProgressByUser(progress));
 
-        public static void Answer(string button)
-        {
-            Run(() => Dialog.Click(button));
-        }
+        public static void Answer(string button) => Run(() => Dialog.Click(button));
 
-        public static void Back()
-        {
-            Run(() => Top.OnBackPressed());
-        }
+        public static void Back() => touch(() => Top.OnBackPressed());
 
         public static string Screen()
         {
