@@ -20,6 +20,13 @@ namespace CelebGame.Tests
             Device.Launch("CelebGame.Droid", DataDir);
         }
 
+        // Writes the device's preferences file before the app starts, as an earlier run would have left it.
+        protected void Prefs(string name, params string[] lines)
+        {
+            Directory.CreateDirectory(Path.Combine(DataDir, "shared_prefs"));
+            File.WriteAllLines(Path.Combine(DataDir, "shared_prefs", name + ".txt"), lines);
+        }
+
         protected static T ViewModel<T>() => (T)((MvxActivity)Device.Top).ViewModel;
         protected static int LogCount(string text) => Device.Log.Count(l => l.Contains(text));
     }

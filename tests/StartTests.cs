@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Android;
 using Xunit;
 
@@ -36,9 +35,7 @@ namespace CelebGame.Tests
         [Fact]
         public void RateReminderReviewWithoutAppStoreShowsToast()
         {
-            Directory.CreateDirectory(Path.Combine(DataDir, "shared_prefs"));
-            File.WriteAllLines(Path.Combine(DataDir, "shared_prefs", "playstore_audit.txt"),
-                new[] { "first_use=" + DateTime.UtcNow.AddMinutes(-1).Ticks, "uses=5" });
+            Prefs("playstore_audit", "first_use=" + DateTime.UtcNow.AddMinutes(-1).Ticks, "uses=5");
             Launch();
             Assert.Contains("[dialog] Enjoying the game? Please rate it / buttons: Rate now | Remind me later | No, thanks", Device.Screen());
             Assert.DoesNotContain("btnPlay", Device.Screen());

@@ -220,28 +220,55 @@ namespace CelebGame.Droid
 		{
 			
 			public const int AboutViewGroup = 2131099648;
-			public const int btnAbout = 2131099670;
+			public const int btnAbout = 2131099697;
 			public const int btnChangeLog = 2131099659;
 			public const int btnEmailUs = 2131099654;
+			public const int btnExposeLetter = 2131099684;
 			public const int btnFacebook = 2131099656;
-			public const int btnLevel1 = 2131099661;
-			public const int btnLevel2 = 2131099663;
-			public const int btnLevel3 = 2131099665;
-			public const int btnLevel4 = 2131099667;
+			public const int btnLevel1 = 2131099688;
+			public const int btnLevel2 = 2131099690;
+			public const int btnLevel3 = 2131099692;
+			public const int btnLevel4 = 2131099694;
 			public const int btnMoreApps = 2131099653;
-			public const int btnPlay = 2131099669;
+			public const int btnPlay = 2131099696;
 			public const int btnRateThisGame = 2131099655;
+			public const int btnRemoveLetters = 2131099685;
+			public const int btnReset = 2131099663;
+			public const int btnSolveQuestion = 2131099686;
 			public const int btnTwitter = 2131099657;
 			public const int btnWebsite = 2131099658;
-			public const int layoutButtons = 2131099660;
-			public const int lockLevel1 = 2131099662;
-			public const int lockLevel2 = 2131099664;
-			public const int lockLevel3 = 2131099666;
-			public const int lockLevel4 = 2131099668;
+			public const int gameViewGroup = 2131099660;
+			public const int imageQuestion = 2131099664;
+			public const int layoutAnswer1 = 2131099665;
+			public const int layoutAnswer2 = 2131099666;
+			public const int layoutAnswer3 = 2131099667;
+			public const int layoutButtons = 2131099687;
+			public const int lockLevel1 = 2131099689;
+			public const int lockLevel2 = 2131099691;
+			public const int lockLevel3 = 2131099693;
+			public const int lockLevel4 = 2131099695;
 			public const int textAppTitle = 2131099649;
 			public const int textCopyrightYear = 2131099651;
+			public const int textLevelInfo = 2131099661;
 			public const int textPublisher = 2131099652;
+			public const int textTotalCoins = 2131099662;
 			public const int textVersion = 2131099650;
+			public const int tile1 = 2131099668;
+			public const int tile10 = 2131099677;
+			public const int tile11 = 2131099678;
+			public const int tile12 = 2131099679;
+			public const int tile13 = 2131099680;
+			public const int tile14 = 2131099681;
+			public const int tile15 = 2131099682;
+			public const int tile16 = 2131099683;
+			public const int tile2 = 2131099669;
+			public const int tile3 = 2131099670;
+			public const int tile4 = 2131099671;
+			public const int tile5 = 2131099672;
+			public const int tile6 = 2131099673;
+			public const int tile7 = 2131099674;
+			public const int tile8 = 2131099675;
+			public const int tile9 = 2131099676;
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -257,9 +284,10 @@ namespace CelebGame.Droid
 			
 			public const int AboutView = 2130903040;
 			public const int FirstView = 2130903041;
-			public const int LevelsView = 2130903042;
-			public const int SplashScreen = 2130903043;
-			public const int StartView = 2130903044;
+			public const int GameView = 2130903042;
+			public const int LevelsView = 2130903043;
+			public const int SplashScreen = 2130903044;
+			public const int StartView = 2130903045;
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

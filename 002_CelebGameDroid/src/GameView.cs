@@ -1,6 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
 using Android.App;
 using Android.Content.PM;
+using Android.Graphics;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+
+using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Droid.Views;
+using CelebGame.Core.Services;
+using CelebGame.Core.ViewModels;
 
 namespace CelebGame.Droid
 {
@@ -12,8 +24,255 @@ namespace CelebGame.Droid
 		| Android.Content.PM.ConfigChanges.Orientation)]
 	public class GameView : MvxActivity
 	{
+		const int tileCount = 16;
+		ISoundManager soundManager;
+		MiscHelpers helpers = new MiscHelpers();
+		ViewGroup layout;
+		ImageView imageQuestion;
+		List<TextView> tiles = new List<TextView>();
+		List<EditText> slots = new List<EditText>();
+		//the tile each slot's letter came from; exposed letters keep theirs when an answer is wrong
+		TextView[] slotTiles;
+		bool[] exposed;
+
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.OnCreate(bundle);
+			SetContentView(Resource.Layout.GameView);
+			soundManager = Mvx.Resolve<ISoundManager>();
+
+			layout = FindViewById<ViewGroup>(Resource.Id.gameViewGroup);
+			imageQuestion = FindViewById<ImageView>(Resource.Id.imageQuestion);
+			for (int i = 1; i <= tileCount; i++)
+			{
+				TextView tile = FindViewById<TextView>(Resources.GetIdentifier("tile" + i, "id", PackageName));
+				tile.Click += tileClick;
+				tiles.Add(tile);
+			}
+
+			FindViewById<Button>(Resource.Id.btnReset).Click += (sender, e) => ViewModel.Reset();
+			FindViewById<Button>(Resource.Id.btnExposeLetter).Click += exposeALetterClick;
+			FindViewById<Button>(Resource.Id.btnRemoveLetters).Click += removeLettersClick;
+			FindViewById<Button>(Resource.Id.btnSolveQuestion).Click += solveQuestionClick;
+
+			loadQuestion();
+		}
+
+		public override void OnBackPressed()
+		{
+			soundManager.PlaySound("back");
+			ViewModel.Back();
+		}
+
 		public void UpdateTimer(int seconds)
 		{
+		}
+
+		private async void loadQuestion()
+		{
+			string drawable = ViewModel.GetDrawableString();
+
+			//no more questions: the next level is allowed now
+			if (drawable == null)
+			{
+				ViewModel.Back();
+				return;
+			}
+
+			int resId = Resources.GetIdentifier(drawable, "drawable", PackageName);
+			BitmapFactory.Options options = await helpers.GetBitmapOptionsOfImageAsync(resId);
+			Bitmap bitmap = await helpers.LoadScaledDownBitmapForDisplayAsync(options, resId, imageQuestion.Width, imageQuestion.Height);
+			imageQuestion.SetImageBitmap(bitmap);
+
+			createAnswerSlots();
+			foreach (TextView tile in tiles)
+			{
+				tile.Visibility = ViewStates.Visible;
+			}
+
+			CustomFont customFont = new CustomFont(this);
+			customFont.SetFont(layout);
+		}
+
+		//one row per word, one slot per letter
+		private void createAnswerSlots()
+		{
+			int[] rows = { Resource.Id.layoutAnswer1, Resource.Id.layoutAnswer2, Resource.Id.layoutAnswer3 };
+			slots.Clear();
+			for (int i = 0; i < rows.Length; i++)
+			{
+				ViewGroup row = FindViewById<ViewGroup>(rows[i]);
+				row.RemoveAllViews();
+				if (i < ViewModel.CurrentAnswer.Count)
+				{
+					foreach (char letter in ViewModel.CurrentAnswer[i])
+					{
+						EditText slot = new EditText(this);
+						row.AddView(slot);
+						slots.Add(slot);
+					}
+				}
+			}
+			slotTiles = new TextView[slots.Count];
+			exposed = new bool[slots.Count];
+			updateSlots();
+		}
+
+		private void updateSlots()
+		{
+			for (int i = 0; i < slots.Count; i++)
+			{
+				slots[i].Text = ViewModel.UserAnswer[i].ToString().Trim();
+			}
+		}
+
+		private void setLetter(int index, string letter, TextView tile)
+		{
+			StringBuilder answer = new StringBuilder(ViewModel.UserAnswer);
+			answer[index] = letter[0];
+			ViewModel.UserAnswer = answer.ToString();
+			slotTiles[index] = tile;
+			tile.Visibility = ViewStates.Invisible;
+		}
+
+		private void tileClick(object sender, EventArgs e)
+		{
+			TextView tile = (TextView)sender;
+			string letter = tile.Text;
+			soundManager.PlaySound("click");
+
+			if (ViewModel.IsHintClicked)
+			{
+				exposeLetter(tile, letter);
+				return;
+			}
+
+			int index = ViewModel.UserAnswer.IndexOf(' ');
+			if (index < 0)
+			{
+				return;
+			}
+
+			setLetter(index, letter, tile);
+			updateSlots();
+
+			if (ViewModel.UserAnswer.IndexOf(' ') < 0)
+			{
+				checkAnswer();
+			}
+		}
+
+		private void checkAnswer()
+		{
+			if (ViewModel.CheckAnswer())
+			{
+				soundManager.PlaySound("correct");
+				ViewModel.UserCoins += ViewModel.AwardedCoins;
+				ViewModel.QuestionNo++;
+				loadQuestion();
+			}
+			else
+			{
+				soundManager.PlaySound("wrong");
+				ViewModel.IsWrongAnswer = true;
+
+				//the player's letters go back to their tiles
+				StringBuilder answer = new StringBuilder(ViewModel.UserAnswer);
+				for (int i = 0; i < slotTiles.Length; i++)
+				{
+					if (!exposed[i])
+					{
+						slotTiles[i].Visibility = ViewStates.Visible;
+						answer[i] = ' ';
+					}
+				}
+				ViewModel.UserAnswer = answer.ToString();
+				updateSlots();
+			}
+		}
+
+		//paid from the earned coins first, then the purchased ones
+		private bool payCoins(int coins)
+		{
+			if (ViewModel.TotalCoins < coins)
+			{
+				Toast.MakeText(this, "Not enough coins", ToastLength.Short).Show();
+				return false;
+			}
+
+			int userCoins = Math.Min(coins, ViewModel.UserCoins);
+			ViewModel.UserCoins -= userCoins;
+			ViewModel.PurchasedCoins -= coins - userCoins;
+			return true;
+		}
+
+		private void exposeALetterClick(object sender, EventArgs e)
+		{
+			if (ViewModel.TotalCoins < ViewModel.ExposeALetterCoins)
+			{
+				payCoins(ViewModel.ExposeALetterCoins);
+				return;
+			}
+			ViewModel.IsHintClicked = true;
+		}
+
+		//the letter goes to its place in the answer, where a wrong answer leaves it
+		private void exposeLetter(TextView tile, string letter)
+		{
+			if (!ViewModel.CheckLetterInAnswer(letter) || !payCoins(ViewModel.ExposeALetterCoins))
+			{
+				return;
+			}
+
+			int index = ViewModel.GetLetterIndexInAnswer(letter);
+			if (slotTiles[index] != null)
+			{
+				slotTiles[index].Visibility = ViewStates.Visible;
+			}
+			setLetter(index, letter, tile);
+			exposed[index] = true;
+			ViewModel.IsHintClicked = false;
+			updateSlots();
+
+			if (ViewModel.UserAnswer.IndexOf(' ') < 0)
+			{
+				checkAnswer();
+			}
+		}
+
+		private void removeLettersClick(object sender, EventArgs e)
+		{
+			if (ViewModel.LettersRemoved || !payCoins(ViewModel.RemoveLettersCoins))
+			{
+				return;
+			}
+
+			ViewModel.LettersRemoved = true;
+			ViewModel.AnswerRemoveLetters = string.Join("", ViewModel.CurrentAnswer);
+			foreach (TextView tile in tiles)
+			{
+				if (ViewModel.HideTextView(tile.Text))
+				{
+					tile.Visibility = ViewStates.Invisible;
+				}
+			}
+		}
+
+		private void solveQuestionClick(object sender, EventArgs e)
+		{
+			if (!payCoins(ViewModel.SolveQuestionCoins))
+			{
+				return;
+			}
+
+			ViewModel.UserAnswer = string.Join("", ViewModel.CurrentAnswer);
+			updateSlots();
+			checkAnswer();
+		}
+
+		public new GameViewModel ViewModel
+		{
+			get { return (GameViewModel) base.ViewModel; }
 		}
 	}
 }
