@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
@@ -13,6 +14,8 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Droid.Views;
 using CelebGame.Core.Services;
 using CelebGame.Core.ViewModels;
+using CelebGame.Droid.Services;
+using Xamarin.InAppBilling;
 
 namespace CelebGame.Droid
 {
@@ -29,6 +32,9 @@ namespace CelebGame.Droid
 		MiscHelpers helpers = new MiscHelpers();
 		ViewGroup layout;
 		ImageView imageQuestion;
+		TextView textTimer;
+		FreeCoinReceiver freeCoinReceiver = new FreeCoinReceiver();
+		InAppBillingServiceConnection billing;
 		List<TextView> tiles = new List<TextView>();
 		List<EditText> slots = new List<EditText>();
 		//the tile each slot's letter came from; exposed letters keep theirs when an answer is wrong
@@ -55,7 +61,31 @@ namespace CelebGame.Droid
 			FindViewById<Button>(Resource.Id.btnRemoveLetters).Click += removeLettersClick;
 			FindViewById<Button>(Resource.Id.btnSolveQuestion).Click += solveQuestionClick;
 
+			textTimer = FindViewById<TextView>(Resource.Id.textTimer);
+			FindViewById<Button>(Resource.Id.btnFreeCoins).Click += freeCoinsClick;
+			FindViewById<Button>(Resource.Id.btnShare).Click += shareClick;
+			FindViewById<Button>(Resource.Id.btnCoins1).Click += (sender, e) => buyCoins(ViewModel.CoinsForSale1);
+			FindViewById<Button>(Resource.Id.btnCoins2).Click += (sender, e) => buyCoins(ViewModel.CoinsForSale2);
+			FindViewById<Button>(Resource.Id.btnCoins3).Click += (sender, e) => buyCoins(ViewModel.CoinsForSale3);
+			FindViewById<Button>(Resource.Id.btnCoins4).Click += (sender, e) => buyCoins(ViewModel.CoinsForSale4);
+
+			billing = new InAppBillingServiceConnection(this);
+			billing.OnProductPurchased += productPurchased;
+			billing.OnPurchaseFailed += (productId) => Toast.MakeText(this, "The purchase did not go through", ToastLength.Short).Show();
+
 			loadQuestion();
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			RegisterReceiver(freeCoinReceiver, new IntentFilter(FreeCoinService.INTENTSTRING));
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			UnregisterReceiver(freeCoinReceiver);
 		}
 
 		public override void OnBackPressed()
@@ -64,8 +94,54 @@ namespace CelebGame.Droid
 			ViewModel.Back();
 		}
 
+		//the countdown of FreeCoinService; at 0 the free coins are given
 		public void UpdateTimer(int seconds)
 		{
+			TimeSpan timeLeft = TimeSpan.FromSeconds(Math.Max(seconds, 0));
+			textTimer.Text = string.Format("{0}:{1:mm\\:ss}", (int)timeLeft.TotalHours, timeLeft);
+
+			if (seconds <= 0)
+			{
+				ViewModel.UserCoins += ViewModel.FreeCoins;
+				soundManager.PlaySound("freecoins");
+				ViewModel.IsFreeCoinsButtonClicked = false;
+			}
+		}
+
+		private void freeCoinsClick(object sender, EventArgs e)
+		{
+			if (!ViewModel.IsFreeCoinsButtonClicked)
+			{
+				ViewModel.IsFreeCoinsButtonClicked = true;
+				StartService(new Intent(this, typeof(FreeCoinService)));
+			}
+		}
+
+		//product ids are "coins" and the pack's coins
+		private void buyCoins(int coins)
+		{
+			IInAppPurchase purchase = Mvx.Resolve<IInAppPurchase>();
+			purchase.ProductId = "coins" + coins;
+			billing.BuyProduct(purchase.ProductId);
+		}
+
+		private void productPurchased(string productId)
+		{
+			ViewModel.PurchasedCoins += int.Parse(productId.Substring("coins".Length));
+		}
+
+		private void shareClick(object sender, EventArgs e)
+		{
+			Intent share = new Intent(Intent.ActionSend);
+			share.SetType("text/plain");
+			share.PutExtra(Intent.ExtraText, "Can you guess the word? http://play.google.com/store/apps/details?id=" + PackageName);
+			StartActivity(share);
+
+			ViewModel.ShareCountSetting++;
+			if (ViewModel.ShareCountSetting <= Mvx.Resolve<IGameHelper>().ShareCount)
+			{
+				ViewModel.UserCoins += ViewModel.FreeCoinsForShare;
+			}
 		}
 
 		private async void loadQuestion()

@@ -46,6 +46,7 @@ namespace Android
         public static void Launch(string appAssembly, string dataDir)
         {
             Settle();
+            Services.ForEach(s => s.OnDestroy());
             Stack.Clear(); Receivers.Clear(); Services.Clear(); Toasts.Clear(); Log.Clear();
             Dialog = null;
             DataDir = Path.GetFullPath(dataDir);

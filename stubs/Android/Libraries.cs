@@ -1,7 +1,8 @@
 /*
  * Stand-ins for the Android-side libraries the app calls: Flurry analytics (FlurryAgent writes its
- * sessions to the device log), the AuditApp rate reminder (AndroidPlaystoreAudit), Xamarin's
- * resource designer attributes, and the namespaces that the app names in a using only.
+ * sessions to the device log), the AuditApp rate reminder (AndroidPlaystoreAudit), the store's
+ * in-app billing, Xamarin's resource designer attributes, and the namespaces that the app names in
+ * a using only.
  */
 using System;
 using Android.App;
@@ -101,3 +102,23 @@ namespace Android.Provider { class UsingOnly { } }
 namespace Android.Gms.Common { class UsingOnly { } }
 namespace Cirrious.CrossCore.Droid { class UsingOnly { } }
 namespace Cirrious.MvvmCross.Platform { class UsingOnly { } }
+
+namespace Xamarin.InAppBilling
+{
+    // Stand-in for the store's in-app billing. The device has no store: a purchase fails, unless a
+    // test puts in a Store that charges.
+    public class InAppBillingServiceConnection
+    {
+        public static Func<string, bool> Store = productId => false;
+
+        public InAppBillingServiceConnection(Context context) { }
+        public event Action<string> OnProductPurchased;
+        public event Action<string> OnPurchaseFailed;
+
+        public void BuyProduct(string productId) => Android.Device.Post(() =>
+        {
+            if (Store(productId)) OnProductPurchased?.Invoke(productId);
+            else OnPurchaseFailed?.Invoke(productId);
+        });
+    }
+}
