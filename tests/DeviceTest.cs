@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using Android;
+using Android.Widget;
+using CelebGame.Core.ViewModels;
 using Cirrious.MvvmCross.Droid.Views;
 using Xunit;
 
@@ -27,6 +29,17 @@ namespace CelebGame.Tests
             File.WriteAllLines(Path.Combine(DataDir, "shared_prefs", name + ".txt"), lines);
         }
 
+        // Starts the allowed level (level 1 unless the settings given say otherwise) from the Start screen.
+        protected void Play(params string[] settings)
+        {
+            Prefs("CelebGame", settings);
+            Launch();
+            Device.Tap("btnPlay");
+            Device.Tap("btnLevel" + (settings.FirstOrDefault(s => s.StartsWith("AllowedLevel="))?.Substring(13) ?? "1"));
+        }
+
+        protected static GameViewModel Game => ViewModel<GameViewModel>();
+        protected static string Text(string id) => Device.Find<TextView>(id).Text;
         protected static T ViewModel<T>() => (T)((MvxActivity)Device.Top).ViewModel;
         protected static int LogCount(string text) => Device.Log.Count(l => l.Contains(text));
     }

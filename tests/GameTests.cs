@@ -9,20 +9,8 @@ namespace CelebGame.Tests
 {
     public class GameTests : DeviceTest
     {
-        // Starts level 1 (or the allowed level given) from the Start screen.
-        void Play(params string[] settings)
-        {
-            Prefs("CelebGame", settings);
-            Launch();
-            Device.Tap("btnPlay");
-            var level = settings.FirstOrDefault(s => s.StartsWith("AllowedLevel="))?.Substring(13) ?? "1";
-            Device.Tap("btnLevel" + level);
-        }
-
-        static GameViewModel Game => ViewModel<GameViewModel>();
         static string[] Tiles => Enumerable.Range(1, 16).Select(i => Device.Find<TextView>("tile" + i).Text).ToArray();
         static string Slots => string.Concat(Enumerable.Range(0, 6).Select(i => ((TextView)Device.Find<ViewGroup>("layoutAnswer1").GetChildAt(i)).Text));
-        static string Text(string id) => Device.Find<TextView>(id).Text;
 
         static void Spell(string word)
         {

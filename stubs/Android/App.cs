@@ -51,16 +51,10 @@ namespace Android.App
         public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual void OnBackPressed() { Finish(); }
 
-        public void Finish()
-        {
-            Device.Post(() => Device.Finish(this));
-        }
+        public void Finish() => Device.Post(() => Device.Finish(this));
 
         // Inflates Resources/layout/(name).axml.
-        public virtual void SetContentView(int layoutResId)
-        {
-            Content = inflate(XElement.Load(Device.ResourceFile("layout", layoutResId)));
-        }
+        public virtual void SetContentView(int layoutResId) => Content = inflate(XElement.Load(Device.ResourceFile("layout", layoutResId)));
 
         View inflate(XElement element)
         {
@@ -77,7 +71,7 @@ namespace Android.App
         }
     }
 
-    public enum StartCommandResult { NotSticky, Sticky }
+    public enum StartCommandResult { Sticky }
     public enum StartCommandFlags { None }
 
     public abstract class Service : Context
@@ -92,10 +86,7 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public abstract OS.IBinder OnBind(Intent intent);
 
-        public void StopSelf()
-        {
-            Device.Post(() => { if (Device.Services.Remove(this)) OnDestroy(); });
-        }
+        public void StopSelf() => Device.Post(() => { if (Device.Services.Remove(this)) OnDestroy(); });
     }
 
     // A dialog with a title, a message and up to three buttons; the host answers it by a button's text. While it shows, the activity under it has no window focus.
@@ -104,10 +95,7 @@ namespace Android.App
         string title, message;
         readonly (string Text, EventHandler Click)[] buttons = new (string, EventHandler)[3];
 
-        public string Describe()
-        {
-            return title + (message == null ? "" : " / " + message) + " / buttons: " + string.Join(" | ", buttons.Where(b => b.Text != null).Select(b => b.Text));
-        }
+        public string Describe() => title + (message == null ? "" : " / " + message) + " / buttons: " + string.Join(" | ", buttons.Where(b => b.Text != null).Select(b => b.Text));
 
         internal void Click(string button)
         {
@@ -156,10 +144,7 @@ namespace Android.Util
 
     public static class Log
     {
-        public static void Debug(string tag, string message)
-        {
-            Device.WriteLog("D", tag, message);
-        }
+        public static void Debug(string tag, string message) => Device.WriteLog("D", tag, message);
     }
 }
 
@@ -172,10 +157,7 @@ namespace Android.Widget
         readonly string text;
         Toast(string text) { this.text = text; }
 
-        public static Toast MakeText(Context context, string text, ToastLength duration)
-        {
-            return new Toast(text);
-        }
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
 
         public void Show()
         {

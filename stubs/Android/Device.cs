@@ -135,10 +135,7 @@ namespace Android
 
         class Looper : SynchronizationContext
         {
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                Device.Post(() => d(state));
-            }
+            public override void Post(SendOrPostCallback d, object state) => Device.Post(() => d(state));
         }
 
         internal static void Focus(Activity activity, bool hasFocus)
@@ -202,10 +199,7 @@ namespace Android
             return field == null ? 0 : (int)field.GetValue(null);
         }
 
-        internal static string ResourceName(int id)
-        {
-            return resourceClass.GetNestedTypes().SelectMany(t => t.GetFields()).First(f => (int)f.GetValue(null) == id).Name;
-        }
+        internal static string ResourceName(int id) => resourceClass.GetNestedTypes().SelectMany(t => t.GetFields()).First(f => (int)f.GetValue(null) == id).Name;
 
         internal static string ResourceFile(string folder, int id)
         {
@@ -220,10 +214,7 @@ namespace Android
         }
 
         // An attribute's text, with @string/ references read from the app's strings.
-        internal static string Text(string value)
-        {
-            return value != null && value.StartsWith("@string/") ? ResourceString(value.Substring(8)) : value;
-        }
+        internal static string Text(string value) => value != null && value.StartsWith("@string/") ? ResourceString(value.Substring(8)) : value;
 
         // What the host and the tests do on the screen
 

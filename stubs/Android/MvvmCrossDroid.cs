@@ -36,10 +36,7 @@ namespace Cirrious.MvvmCross.Droid.Platform
 {
     public abstract class MvxAndroidSetup : IMvxAndroidCurrentTopActivity, IMvxViewDispatcher
     {
-        protected MvxAndroidSetup(Context applicationContext)
-        {
-            ApplicationContext = applicationContext;
-        }
+        protected MvxAndroidSetup(Context applicationContext) => ApplicationContext = applicationContext;
 
         protected Context ApplicationContext { get; }
         protected abstract IMvxApplication CreateApp();
@@ -68,10 +65,7 @@ namespace Cirrious.MvvmCross.Droid.Platform
             ApplicationContext.StartActivity(new Intent(ApplicationContext, view) { Request = (viewModelType, parameter) });
         }
 
-        public void Close(IMvxViewModel viewModel)
-        {
-            Device.Stack.OfType<Views.MvxActivity>().First(a => a.ViewModel == viewModel).Finish();
-        }
+        public void Close(IMvxViewModel viewModel) => Device.Stack.OfType<Views.MvxActivity>().First(a => a.ViewModel == viewModel).Finish();
     }
 }
 
@@ -82,10 +76,7 @@ namespace Cirrious.MvvmCross.Droid.Views
     {
         readonly int resourceId;
 
-        public MvxSplashScreenActivity(int resourceId)
-        {
-            this.resourceId = resourceId;
-        }
+        public MvxSplashScreenActivity(int resourceId) => this.resourceId = resourceId;
 
         protected internal override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
@@ -174,17 +165,11 @@ namespace Cirrious.MvvmCross.Plugins.Visibility.Droid
 {
     public class Plugin : Cirrious.CrossCore.Plugins.IMvxPlugin
     {
-        public void Load()
-        {
-            Mvx.RegisterSingleton<IMvxNativeVisibility>(new NativeVisibility());
-        }
+        public void Load() => Mvx.RegisterSingleton<IMvxNativeVisibility>(new NativeVisibility());
 
         class NativeVisibility : IMvxNativeVisibility
         {
-            public object ToNative(MvxVisibility visibility)
-            {
-                return visibility == MvxVisibility.Visible ? ViewStates.Visible : ViewStates.Gone;
-            }
+            public object ToNative(MvxVisibility visibility) => visibility == MvxVisibility.Visible ? ViewStates.Visible : ViewStates.Gone;
         }
     }
 }
@@ -193,10 +178,7 @@ namespace Chance.MvvmCross.Plugins.UserInteraction.Droid
 {
     public class Plugin : Cirrious.CrossCore.Plugins.IMvxPlugin
     {
-        public void Load()
-        {
-            Mvx.RegisterSingleton<IUserInteraction>(new Platform.UserInteraction());
-        }
+        public void Load() => Mvx.RegisterSingleton<IUserInteraction>(new Platform.UserInteraction());
     }
 }
 

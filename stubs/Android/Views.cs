@@ -46,10 +46,7 @@ namespace Android.Views
             if (this is Widget.SeekBar bar) bar.Max = int.Parse(attribute("max") ?? "100");
         }
 
-        static int dp(string size)
-        {
-            return size != null && size.EndsWith("dp") ? int.Parse(size.Substring(0, size.Length - 2)) : 0;
-        }
+        static int dp(string size) => size != null && size.EndsWith("dp") ? int.Parse(size.Substring(0, size.Length - 2)) : 0;
 
         public bool PerformClick()
         {
@@ -57,20 +54,11 @@ namespace Android.Views
             return true;
         }
 
-        public void StartAnimation(Animations.Animation animation)
-        {
-            Device.Post(animation.Start, animation.StartOffset);
-        }
+        public void StartAnimation(Animations.Animation animation) => Device.Post(animation.Start, animation.StartOffset);
 
-        internal virtual View Find(int id)
-        {
-            return Id == id ? this : null;
-        }
+        internal virtual View Find(int id) => Id == id ? this : null;
 
-        internal virtual string Describe()
-        {
-            return GetType().Name + (idName == null ? "" : " #" + idName);
-        }
+        internal virtual string Describe() => GetType().Name + (idName == null ? "" : " #" + idName);
     }
 
     public class ViewGroup : View
@@ -83,10 +71,7 @@ namespace Android.Views
         public void AddView(View child) { children.Add(child); }
         public void RemoveAllViews() { children.Clear(); }
 
-        internal override View Find(int id)
-        {
-            return base.Find(id) ?? children.Select(c => c.Find(id)).FirstOrDefault(v => v != null);
-        }
+        internal override View Find(int id) => base.Find(id) ?? children.Select(c => c.Find(id)).FirstOrDefault(v => v != null);
     }
 }
 
@@ -100,10 +85,7 @@ namespace Android.Views.Animations
 
         public void SetInterpolator(Context context, int resId) { }
 
-        internal void Start()
-        {
-            AnimationStart?.Invoke(this, new AnimationStartEventArgs());
-        }
+        internal void Start() => AnimationStart?.Invoke(this, new AnimationStartEventArgs());
 
         public class AnimationStartEventArgs : EventArgs
         {
@@ -143,15 +125,11 @@ namespace Android.Widget
         public string Text { get; set; }
         public Typeface Typeface { get; private set; }
         public TypefaceStyle TypefaceStyle { get; private set; }
-        public Color TextColor { get; private set; }
 
         public void SetTypeface(Typeface typeface, TypefaceStyle style) { Typeface = typeface; TypefaceStyle = style; }
-        public void SetTextColor(Color color) { TextColor = color; }
+        public void SetTextColor(Color color) { }
 
-        internal override string Describe()
-        {
-            return base.Describe() + " \"" + Text + "\"" + (Typeface == null ? "" : " [" + Typeface.Name + " " + TypefaceStyle + "]");
-        }
+        internal override string Describe() => base.Describe() + " \"" + Text + "\"" + (Typeface == null ? "" : " [" + Typeface.Name + " " + TypefaceStyle + "]");
     }
 
     public class Button : TextView
@@ -170,10 +148,7 @@ namespace Android.Widget
         public Bitmap Bitmap { get; private set; }
         public void SetImageBitmap(Bitmap bitmap) { Bitmap = bitmap; }
 
-        internal override string Describe()
-        {
-            return base.Describe() + (Bitmap == null ? "" : " [" + Bitmap + "]");
-        }
+        internal override string Describe() => base.Describe() + (Bitmap == null ? "" : " [" + Bitmap + "]");
     }
 
     public class SeekBar : View
@@ -186,18 +161,14 @@ namespace Android.Widget
         internal void SetProgressByUser(int progress)
         {
             Progress = Math.Clamp(progress, 0, Max);
-            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { Progress = Progress, FromUser = true });
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { Progress = Progress });
         }
 
-        internal override string Describe()
-        {
-            return base.Describe() + " " + Progress + "/" + Max;
-        }
+        internal override string Describe() => base.Describe() + " " + Progress + "/" + Max;
 
         public class ProgressChangedEventArgs : EventArgs
         {
             public int Progress { get; set; }
-            public bool FromUser { get; set; }
         }
     }
 }
@@ -208,8 +179,7 @@ namespace Android.Graphics
 
     public struct Color
     {
-        public static readonly Color White = new Color { Argb = unchecked((int)0xffffffff) };
-        public int Argb;
+        public static readonly Color White;
     }
 
     public class Typeface

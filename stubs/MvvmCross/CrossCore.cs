@@ -23,10 +23,7 @@ namespace Cirrious.CrossCore
             MvxSimpleIoCContainer.Instance.Register(typeof(T), () => instance);
         }
 
-        public static void Trace(string message, params object[] args)
-        {
-            Resolve<IMvxTrace>().Trace(MvxTraceLevel.Diagnostic, "mvx", message, args);
-        }
+        public static void Trace(string message, params object[] args) => Resolve<IMvxTrace>().Trace(MvxTraceLevel.Diagnostic, "mvx", message, args);
     }
 }
 
@@ -37,15 +34,9 @@ namespace Cirrious.CrossCore.IoC
         public static MvxSimpleIoCContainer Instance { get; private set; }
         readonly Dictionary<Type, Func<object>> factories = new Dictionary<Type, Func<object>>();
 
-        public static void Initialize()
-        {
-            Instance = new MvxSimpleIoCContainer();
-        }
+        public static void Initialize() => Instance = new MvxSimpleIoCContainer();
 
-        public void Register(Type type, Func<object> factory)
-        {
-            factories[type] = factory;
-        }
+        public void Register(Type type, Func<object> factory) => factories[type] = factory;
 
         public object Resolve(Type type)
         {
@@ -58,15 +49,9 @@ namespace Cirrious.CrossCore.IoC
 
     public static class MvxTypeExtensions
     {
-        public static IEnumerable<Type> EndingWith(this IEnumerable<Type> types, string ending)
-        {
-            return types.Where(t => t.Name.EndsWith(ending));
-        }
+        public static IEnumerable<Type> EndingWith(this IEnumerable<Type> types, string ending) => types.Where(t => t.Name.EndsWith(ending));
 
-        public static IEnumerable<KeyValuePair<Type, Type[]>> AsInterfaces(this IEnumerable<Type> types)
-        {
-            return types.Select(t => new KeyValuePair<Type, Type[]>(t, t.GetInterfaces()));
-        }
+        public static IEnumerable<KeyValuePair<Type, Type[]>> AsInterfaces(this IEnumerable<Type> types) => types.Select(t => new KeyValuePair<Type, Type[]>(t, t.GetInterfaces()));
 
         public static void RegisterAsLazySingleton(this IEnumerable<KeyValuePair<Type, Type[]>> pairs)
         {
@@ -82,12 +67,10 @@ namespace Cirrious.CrossCore.IoC
 
 namespace Cirrious.CrossCore.Platform
 {
-    public enum MvxTraceLevel { Diagnostic, Warning, Error }
+    public enum MvxTraceLevel { Diagnostic }
 
     public interface IMvxTrace
     {
-        void Trace(MvxTraceLevel level, string tag, Func<string> message);
-        void Trace(MvxTraceLevel level, string tag, string message);
         void Trace(MvxTraceLevel level, string tag, string message, params object[] args);
     }
 }
@@ -120,10 +103,7 @@ namespace Cirrious.CrossCore.Plugins
 
     public class MvxPluginBootstrapAction<TLoader> : Core.IMvxBootstrapAction where TLoader : MvxPluginLoader, new()
     {
-        public void Run()
-        {
-            new TLoader().EnsureLoaded();
-        }
+        public void Run() => new TLoader().EnsureLoaded();
     }
 }
 
@@ -138,10 +118,7 @@ namespace Cirrious.CrossCore.Converters
     {
         protected abstract TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture);
 
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            return Convert((TFrom)value, targetType, parameter, culture);
-        }
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => Convert((TFrom)value, targetType, parameter, culture);
     }
 }
 

@@ -44,10 +44,7 @@ namespace Cirrious.MvvmCross.ViewModels
         {
         }
 
-        protected IEnumerable<Type> CreatableTypes()
-        {
-            return GetType().Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
-        }
+        protected IEnumerable<Type> CreatableTypes() => GetType().Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
 
         protected void RegisterAppStart<TViewModel>() where TViewModel : IMvxViewModel
         {
@@ -57,20 +54,14 @@ namespace Cirrious.MvvmCross.ViewModels
 
     public class MvxAppStart<TViewModel> : IMvxAppStart where TViewModel : IMvxViewModel
     {
-        public void Start()
-        {
-            Mvx.Resolve<IMvxViewDispatcher>().ShowViewModel(typeof(TViewModel), null);
-        }
+        public void Start() => Mvx.Resolve<IMvxViewDispatcher>().ShowViewModel(typeof(TViewModel), null);
     }
 
     public abstract class MvxViewModel : IMvxViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(((MemberExpression)property.Body).Member.Name));
-        }
+        protected void RaisePropertyChanged<T>(Expression<Func<T>> property) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(((MemberExpression)property.Body).Member.Name));
 
         protected bool ShowViewModel<TViewModel>(object parameter = null) where TViewModel : IMvxViewModel
         {
@@ -94,15 +85,9 @@ namespace Cirrious.MvvmCross.ViewModels
     {
         readonly Action execute;
 
-        public MvxCommand(Action execute)
-        {
-            this.execute = execute;
-        }
+        public MvxCommand(Action execute) => this.execute = execute;
 
-        public void Execute(object parameter)
-        {
-            execute();
-        }
+        public void Execute(object parameter) => execute();
     }
 }
 
@@ -122,18 +107,12 @@ namespace Cirrious.MvvmCross.Plugins.Visibility
     {
         protected abstract MvxVisibility Convert(T value, object parameter, CultureInfo culture);
 
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            return Mvx.Resolve<IMvxNativeVisibility>().ToNative(Convert((T)value, parameter, culture));
-        }
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => Mvx.Resolve<IMvxNativeVisibility>().ToNative(Convert((T)value, parameter, culture));
     }
 
     public class MvxInvertedVisibilityValueConverter : MvxBaseVisibilityValueConverter<bool>
     {
-        protected override MvxVisibility Convert(bool value, object parameter, CultureInfo culture)
-        {
-            return value ? MvxVisibility.Gone : MvxVisibility.Visible;
-        }
+        protected override MvxVisibility Convert(bool value, object parameter, CultureInfo culture) => value ? MvxVisibility.Gone : MvxVisibility.Visible;
     }
 }
 
