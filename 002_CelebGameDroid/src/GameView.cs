@@ -31,6 +31,7 @@ namespace CelebGame.Droid
 		ISoundManager soundManager;
 		MiscHelpers helpers = new MiscHelpers();
 		ViewGroup layout;
+		CustomFont customFont;
 		ImageView imageQuestion;
 		TextView textTimer;
 		FreeCoinReceiver freeCoinReceiver = new FreeCoinReceiver();
@@ -48,6 +49,7 @@ namespace CelebGame.Droid
 			soundManager = Mvx.Resolve<ISoundManager>();
 
 			layout = FindViewById<ViewGroup>(Resource.Id.gameViewGroup);
+			customFont = new CustomFont(this);
 			imageQuestion = FindViewById<ImageView>(Resource.Id.imageQuestion);
 			for (int i = 1; i <= tileCount; i++)
 			{
@@ -166,7 +168,6 @@ namespace CelebGame.Droid
 				tile.Visibility = ViewStates.Visible;
 			}
 
-			CustomFont customFont = new CustomFont(this);
 			customFont.SetFont(layout);
 		}
 
@@ -267,12 +268,21 @@ namespace CelebGame.Droid
 			}
 		}
 
-		//paid from the earned coins first, then the purchased ones
-		private bool payCoins(int coins)
+		private bool hasCoins(int coins)
 		{
 			if (ViewModel.TotalCoins < coins)
 			{
 				Toast.MakeText(this, "Not enough coins", ToastLength.Short).Show();
+				return false;
+			}
+			return true;
+		}
+
+		//paid from the earned coins first, then the purchased ones
+		private bool payCoins(int coins)
+		{
+			if (!hasCoins(coins))
+			{
 				return false;
 			}
 
@@ -284,12 +294,10 @@ namespace CelebGame.Droid
 
 		private void exposeALetterClick(object sender, EventArgs e)
 		{
-			if (ViewModel.TotalCoins < ViewModel.ExposeALetterCoins)
+			if (hasCoins(ViewModel.ExposeALetterCoins))
 			{
-				payCoins(ViewModel.ExposeALetterCoins);
-				return;
+				ViewModel.IsHintClicked = true;
 			}
-			ViewModel.IsHintClicked = true;
 		}
 
 		//the letter goes to its place in the answer, where a wrong answer leaves it
