@@ -145,10 +145,10 @@ namespace Android
             activity.OnWindowFocusChanged(hasFocus);
         }
 
-        // Brings the activity in front: created if new, then started and resumed.
-        internal static void Show(Activity activity, bool created)
+        // Brings the activity in front: created unless it comes back, then started and resumed.
+        internal static void Show(Activity activity, bool comesBack)
         {
-            if (!created) activity.OnCreate(null);
+            if (!comesBack) activity.OnCreate(null);
             activity.OnStart();
             activity.OnResume();
             if (Dialog == null) Focus(activity, true);
