@@ -43,6 +43,7 @@ namespace CelebGame.Droid
 		MiscHelpers helpers = new MiscHelpers();
 		ViewGroup layout;
 		ButtonAnimation buttonsAnimation;
+		EventHandler appStoreNotFound;
 
 		protected override void OnCreate(Bundle bundle)
 		{
@@ -78,6 +79,12 @@ namespace CelebGame.Droid
 			base.OnStop();
 
 			FlurryAgent.OnEndSession (this);
+		}
+
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			AndroidPlaystoreAudit.Instance.AppStoreNotFound -= appStoreNotFound;
 		}
 
 		private void checkLanguage()
@@ -124,10 +131,11 @@ namespace CelebGame.Droid
 			AndroidPlaystoreAudit.Instance.RemindLaterButtonText = Resources.GetString (Resource.String.reminder_remindLater);
 
 
-			AndroidPlaystoreAudit.Instance.AppStoreNotFound += (sender, e) => 
+			appStoreNotFound = (sender, e) => 
 			{
 				Toast.MakeText(this, "Cannot find appstore", ToastLength.Short).Show();
 			};
+			AndroidPlaystoreAudit.Instance.AppStoreNotFound += appStoreNotFound;
 
 			AndroidPlaystoreAudit.Instance.Run (this);
 		}

@@ -50,6 +50,8 @@ namespace CelebGame.Droid.Services
 		{
 			// Due time 0 fires the first tick at once: with a duration of 60 the broadcasts carry
 			// 59 down to 0, the last about 59 seconds after start.
+			if (_timer != null)
+				_timer.Dispose ();
 			_timer = new Timer (delegate(object o) {
 				countdown--;
 				intent.PutExtra ("countdown", countdown);

@@ -374,9 +374,9 @@ namespace CelebGame.Core.ViewModels
         {
             int index = 0;
 
-            for (int i = 0; i < Level; i++)
+            for (int i = 1; i < Level; i++)
             {
-                index = gameHelper.GetLevelImageCount(i);
+                index += gameHelper.GetLevelImageCount(i);
             }
 
             index += QuestionNo;
