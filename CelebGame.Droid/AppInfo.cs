@@ -131,9 +131,7 @@ namespace CelebGame.Droid
 					currentYearMarker = string.Format (" - {0}", currentDateTime.Year.ToString());
 				}
 
-				string copyrightText = string.Format("Copyright {0}{1}", initialDateTime.Year.ToString(),currentYearMarker);
-
-				return copyrightText;
+				return string.Format("Copyright {0}{1}", initialDateTime.Year.ToString(),currentYearMarker);
 			}
 		}
 

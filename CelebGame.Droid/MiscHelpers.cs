@@ -66,9 +66,6 @@ namespace CelebGame.Droid
 	        // and OutHeight.
 	        await BitmapFactory.DecodeResourceAsync(CurrentActivity.Resources, resId, options);
 
-            options.OutHeight.ToString();
-            options.OutWidth.ToString();
-            
             return options;
 	    }
 
@@ -107,9 +104,7 @@ namespace CelebGame.Droid
 	        // Decode bitmap with inSampleSize set
 	        options.InJustDecodeBounds = false;
 
-	        Bitmap bg = await BitmapFactory.DecodeResourceAsync(CurrentActivity.Resources, resId, options);
-
-	        return bg;
+	        return await BitmapFactory.DecodeResourceAsync(CurrentActivity.Resources, resId, options);
 	    }
 
 	}

@@ -71,8 +71,7 @@ namespace CelebGame.Core.ViewModels
         {
             get
             {
-                string levelInfo = string.Format("Level {0} - {1}/{2}", Level.ToString(), (QuestionNo + 1).ToString(), LevelAnswers.Count.ToString());
-                return levelInfo;
+                return string.Format("Level {0} - {1}/{2}", Level.ToString(), (QuestionNo + 1).ToString(), LevelAnswers.Count.ToString());
             }
         }
 
@@ -194,16 +193,13 @@ namespace CelebGame.Core.ViewModels
         {
             get 
             {
-                float floatSoundVolume = settings.SoundVolumeSetting * 100;
-                return (int)floatSoundVolume; 
+                return (int)(settings.SoundVolumeSetting * 100);
             }
             set 
             {
-                float floatCurrentValue = settings.SoundVolumeSetting * 100;
-                if ((int)floatCurrentValue != value)
+                if ((int)(settings.SoundVolumeSetting * 100) != value)
                 {
-                    float floatNewValue = (float)value / 100;
-                    settings.SoundVolumeSetting = floatNewValue;
+                    settings.SoundVolumeSetting = (float)value / 100;
                     RaisePropertyChanged(() => SoundVolume);
                 }
             }
@@ -212,13 +208,9 @@ namespace CelebGame.Core.ViewModels
         #region methods
         private void setLevelAnswers()
         {
-            List<List<string>> test = new List<List<string>>();
-
-            test = (from x in answers.AllAnswers
+            LevelAnswers = (from x in answers.AllAnswers
                         where x.Key.Contains(CurrentLevelName)
                         select x.Value).ToList();
-
-            LevelAnswers = test;
         }
         #endregion
 
@@ -390,8 +382,7 @@ namespace CelebGame.Core.ViewModels
             if (questions != null)
             {
                 string level = answers.AllAnswers.FirstOrDefault(x => x.Value == LevelAnswers[QuestionNo]).Key;
-                string info = questions.AllInfo.FirstOrDefault(x => x.Key == level).Value;
-                return info;
+                return questions.AllInfo.FirstOrDefault(x => x.Key == level).Value;
             }
             return null;
         }
@@ -424,8 +415,7 @@ namespace CelebGame.Core.ViewModels
                 QuestionNo = 0;
                 settings.AllowedLevelSetting++;
 
-                int allowedLevel = settings.AllowedLevelSetting;
-                if (allowedLevel > TotalLevel)
+                if (settings.AllowedLevelSetting > TotalLevel)
                 {
                     settings.AllowedLevelSetting = 1;
                 }
@@ -455,8 +445,7 @@ namespace CelebGame.Core.ViewModels
                 QuestionNo = 0;
                 settings.AllowedLevelSetting++;
 
-                int allowedLevel = settings.AllowedLevelSetting;
-                if (allowedLevel > TotalLevel)
+                if (settings.AllowedLevelSetting > TotalLevel)
                 {
                     settings.AllowedLevelSetting = 1;
                 }
@@ -529,15 +518,13 @@ namespace CelebGame.Core.ViewModels
         {
             List<string> answers = LevelAnswers[QuestionNo];
             string answer;
-            bool isCorrect;
 
             foreach (string a in answers)
             {
                 answer = a.Replace(" ", "");
                 if (UserAnswer == answer)
                 {
-                    isCorrect = true;
-                    return isCorrect;
+                    return true;
                 }
             }
             return false;
