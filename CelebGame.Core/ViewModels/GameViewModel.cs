@@ -139,7 +139,7 @@ namespace CelebGame.Core.ViewModels
             get { return gameHelper.FreeCoins; }
         }
 
-        public int FreeCoinsMinutes
+        public int FreeCoinsDuration
         {
             get { return gameHelper.FreeCoinsDuration; }
         }

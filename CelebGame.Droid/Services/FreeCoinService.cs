@@ -35,7 +35,7 @@ namespace CelebGame.Droid.Services
 			base.OnStart (intent, startId);
 			Android.Util.Log.Debug (TAG, "FreeCoinService started");
             countdown = countdownLength;
-			DoStuff ();
+			StartCountdown ();
 		}
 
 		public override void OnDestroy ()
@@ -46,7 +46,7 @@ namespace CelebGame.Droid.Services
 			Android.Util.Log.Debug (TAG, "FreeCoinService stopped");
 		}
 
-		public void DoStuff ()
+		public void StartCountdown ()
 		{
 			// Due time 0 fires the first tick at once: with a duration of 60 the broadcasts carry
 			// 59 down to 0, the last about 59 seconds after start.

@@ -9,73 +9,73 @@ namespace TekaGambarArtis.Converters
     {
         protected override string Convert(List<string> value, Type targetType, object parameter, CultureInfo cultureInfo)
         {
-            int max = 0;
+            int index = 0;
             switch ((string)parameter)
             {
                 case "one":
-                    max = 0;
+                    index = 0;
                     break;
                 case "two":
-                    max = 1;
+                    index = 1;
                     break;
                 case "three":
-                    max = 2;
+                    index = 2;
                     break;
                 case "four":
-                    max = 3;
+                    index = 3;
                     break;
                 case "five":
-                    max = 4;
+                    index = 4;
                     break;
                 case "six":
-                    max = 5;
+                    index = 5;
                     break;
                 case "seven":
-                    max = 6;
+                    index = 6;
                     break;
                 case "eight":
-                    max = 7;
+                    index = 7;
                     break;
                 case "nine":
-                    max = 8;
+                    index = 8;
                     break;
                 case "ten":
-                    max = 9;
+                    index = 9;
                     break;
                 case "eleven":
-                    max = 10;
+                    index = 10;
                     break;
                 case "twelve":
-                    max = 11;
+                    index = 11;
                     break;
                 case "thirdteen":
-                    max = 12;
+                    index = 12;
                     break;
                 case "fourteen":
-                    max = 13;
+                    index = 13;
                     break;
                 case "fifteen":
-                    max = 14;
+                    index = 14;
                     break;
                 case "sixteen":
-                    max = 15;
+                    index = 15;
                     break;
                 case "seventeen":
-                    max = 16;
+                    index = 16;
                     break;
                 case "eighteen":
-                    max = 17;
+                    index = 17;
                     break;
                 case "nineteen":
-                    max = 18;
+                    index = 18;
                     break;
                 case "twenty":
-                    max = 19;
+                    index = 19;
                     break;
                 default:
                     break;
             }
-            return value[max];
+            return value[index];
         }
     }
 }
